@@ -31,6 +31,15 @@ namespace RalvoRix.Tests
 
         public string Screen => Device.Screen();
 
+        /// <summary>Makes a new player on the options page's new-player tab and plays.</summary>
+        public void NewPlayer(string name)
+        {
+            Device.Tap("NewGameButton");
+            Device.Tap("newTab");
+            Device.Type("NameTextBox", name);
+            Device.Tap("play");
+        }
+
         /// <summary>What the screen shows for the named element, or null when it is not shown.</summary>
         public string Shows(string name) =>
             Screen.Split('\n').Select(l => l.Trim()).Where(l => l == name || l.StartsWith(name + ": ")).Select(l => l == name ? "" : l.Substring(name.Length + 2)).FirstOrDefault();
