@@ -385,6 +385,17 @@ namespace RalvoRix
 				catch (Exception) { }
 			}
 
+			// A table event may follow the round: its coin change (index 4) goes to the cash shown.
+			if (gameAction.doRandomAction(gameresult, Convert.ToInt32(CacheTxt.Text)))
+			{
+				var tableEvent = gameAction.randomOccurrence(gameresult, _playerData[0]);
+				if (!string.IsNullOrEmpty(tableEvent[0]))
+				{
+					CacheTxt.Text = "" + (Convert.ToInt32(CacheTxt.Text) + Convert.ToInt32(tableEvent[4]));
+					showMessageWindow(tableEvent[0], tableEvent[1], tableEvent[2], tableEvent[3]);
+				}
+			}
+
 			_playerData[0].Cash = Convert.ToInt32(CacheTxt.Text);
 			_isoStorageHelper.WritePlayerData(_playerData);
 

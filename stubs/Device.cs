@@ -102,7 +102,9 @@ namespace Phone
             var text = Describe(element);
             if (!string.IsNullOrEmpty(element.Name) || (element is TextBlock && depth > 0 && text != ""))
             {
-                screen.Append(new string(' ', 2 * depth)).Append(element.Name ?? "").Append(text == "" ? "" : ": " + text);
+                var indent = new string(' ', 2 * depth);
+                var line = string.IsNullOrEmpty(element.Name) ? text : text == "" ? element.Name : element.Name + ": " + text;
+                screen.Append(indent).Append(line.Replace("\n", "\n" + indent + "  "));
                 screen.AppendLine((element as Control)?.IsEnabled == false ? " (disabled)" : "");
                 depth++;
             }

@@ -171,13 +171,11 @@ namespace RalvoRix.Data
             {
                 App.GameActions.Add("Random-10");
                 TitleEvent = "Refund";
-                TextEvent ="You lost... But for this time I'll give you a refund \n" + currentWin;
+                TextEvent ="You lost... But for this time I'll give you a refund \n+" + (-currentWin);
                 URLEvent = "";
                 CoinsEvent = "";
 
-                // currentWin is negative here, so the delta is a loss of the same amount, even
-                // though the text calls it a refund.
-                deltaCoinsEvent = currentWin;
+                deltaCoinsEvent = -currentWin;
             }
             else if (!App.GameActions.Contains("Random-11") && currentWin > 200 || (playerData.Cash > 10000 && currentWin > 0  ))
             {
@@ -210,11 +208,11 @@ namespace RalvoRix.Data
             {
                 App.GameActions.Add("Random-13");
                 TitleEvent = "Mistake...";
-                TextEvent = "You lost, but the bank made a mistake. You got back:\n" + currentWin;
+                TextEvent = "You lost, but the bank made a mistake. You got back:\n+" + (-currentWin);
                 URLEvent = "";
                 CoinsEvent = "";
 
-                deltaCoinsEvent = currentWin;
+                deltaCoinsEvent = -currentWin;
             }
             // Index 4 holds the coin change as text; URL and coins are always empty here.
             return new String[] { TitleEvent, TextEvent, URLEvent, CoinsEvent, deltaCoinsEvent.ToString() };
