@@ -2,7 +2,6 @@
 // and keys, and lists what the screen shows. The example and the tests both drive the app with it.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;

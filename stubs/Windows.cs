@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using Microsoft.Phone.Controls;
 
 namespace System.Windows
 {
