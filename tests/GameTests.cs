@@ -27,11 +27,11 @@ namespace RalvoRix.Tests
 
         private static int Cash(TestPhone phone) => int.Parse(phone.Shows("CacheTxt"));
 
-        /// <summary>The pocket at the head of the last rounds.</summary>
-        private static int Pocket(TestPhone phone)
+        /// <summary>The pockets that the last rounds show, newest first.</summary>
+        private static List<int> Pockets(TestPhone phone)
         {
             var lines = phone.Screen.Split('\n').Select(l => l.Trim()).ToList();
-            return int.Parse(lines[lines.IndexOf("LastRoundsPanel") + 1]);
+            return lines.Skip(lines.IndexOf("LastRoundsPanel") + 1).TakeWhile(l => int.TryParse(l, out _)).Select(int.Parse).ToList();
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace RalvoRix.Tests
             Place(phone, 0, 22, 323);
             phone.Device.Tap("SpinButton");
 
-            int pocket = Pocket(phone);
+            int pocket = Pockets(phone)[0];
             int winnings = (pocket == 14 ? 1800 : 0) + (Wheel[pocket]._color == "red" && pocket != 0 ? 20 : 0);
             int result = winnings - 60;
             Assert.Equal(result > 0 ? "+" + result : "" + result, phone.Shows("LastRoundTxt"));
@@ -95,9 +95,7 @@ namespace RalvoRix.Tests
 
             for (int i = 0; i < 9; i++)
                 phone.Device.Tap("SpinButton");
-            var lines = phone.Screen.Split('\n').Select(l => l.Trim()).ToList();
-            int head = lines.IndexOf("LastRoundsPanel") + 1;
-            Assert.Equal(8, lines.Skip(head).TakeWhile(l => int.TryParse(l, out _)).Count());
+            Assert.Equal(8, Pockets(phone).Count);
         }
 
         [Fact]
@@ -232,7 +230,7 @@ namespace RalvoRix.Tests
             Place(phone, 0, 22, 323);
             phone.Device.Tap("SpinButton");
 
-            int pocket = Pocket(phone);
+            int pocket = Pockets(phone)[0];
             Assert.StartsWith("[GamePage] states: basis", phone.Screen);
             Assert.Equal("10", phone.Shows("BedTxt"));
             bool red = Wheel[pocket]._color == "red" && pocket != 0;
