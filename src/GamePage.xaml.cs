@@ -40,9 +40,13 @@ namespace RalvoRix
 				VisualStateManager.GoToState(this, "Small", true);
 
 			ReloadPlayerData();
-			// Counts page creations. It assumes ReloadPlayerData found at least one player; with
-			// no data this index throws.
-			_playerData[0].Restarts++;
+			// Counts page creations and saves the count, as OnNavigatedTo reloads the player. With
+			// no data the page goes to the main page once it is navigated to.
+			if (_playerData.Count > 0)
+			{
+				_playerData[0].Restarts++;
+				_isoStorageHelper.WritePlayerData(_playerData);
+			}
 		}
 
 		private void ReloadPlayerData()
@@ -53,7 +57,7 @@ namespace RalvoRix
 				PlayerNameTxtBlock.Text = "Player: " + _playerData.ElementAt(0).Name;
 				CacheTxt.Text = _playerData[0].Cash + "";
 			}
-			else
+			else if (NavigationService != null)
 				NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
 		}
 

@@ -228,7 +228,7 @@ namespace RalvoRix
         /// <summary>
         /// Either creates a profile (on the "createnew" tab) or checks the saved one, then goes to
         /// the game. Navigation only happens when a profile file exists, no error was set and the
-        /// user did not decline an overwrite.
+        /// overwrite was not declined or failed.
         /// </summary>
         private void PlayButton_Click(object sender, EventArgs e)
         {
@@ -260,7 +260,7 @@ namespace RalvoRix
                         //there is a player saved, Do we want to overwrite her/him data?
                         MessageBoxResult mbr = MessageBox.Show("Hi " + plName + "! We found an existing player '" + isoHelper.ReadPlayerData()[0].Name + "', delete this account?", "Delete account?", MessageBoxButton.OKCancel);
                         // OK replaces the stored player with the new one. If removal fails, the
-                        // old file stays and play still goes on with it.
+                        // old file stays and navigation stops, as when declining.
                         if (mbr == MessageBoxResult.OK)
                         {
                             //lets delete the PlayerData xml
@@ -275,6 +275,7 @@ namespace RalvoRix
                             else
                             {
                                 MessageBox.Show("An error occured while deleting your data!", "Please try again.", MessageBoxButton.OK);
+                                removeSave = true;
                             }
                         }
                         else

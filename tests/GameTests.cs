@@ -128,6 +128,42 @@ namespace RalvoRix.Tests
         }
 
         [Fact]
+        public void The_robbery_after_a_win_happens_once_until_the_history_resets()
+        {
+            var actions = new GameActions();
+            var wealthy = new PlayerData("Bob", 12000);
+            App.GameActions = new List<string>();
+            Assert.Equal("Wealthy man", actions.randomOccurrence(100, wealthy)[0]);
+            Assert.Equal("You got robbed", actions.randomOccurrence(100, wealthy)[0]);
+            Assert.Equal("", actions.randomOccurrence(100, wealthy)[0]);
+        }
+
+        [Fact]
+        public void Rounds_since_the_start_of_the_game_are_kept_when_the_table_is_shown_again()
+        {
+            var phone = Table();
+            phone.Device.Tap("SpinButton");
+            phone.Device.Tap("SpinButton");
+            Place(phone, 4, 212, 299);
+            phone.Device.Tap("msgCancelButton");
+            phone.Device.Back();
+            phone.Device.Tap("SpinButton");
+            Assert.Contains("<PlayedSinceRestart>3</PlayedSinceRestart>", TestPhone.Saved("PlayerData.xml"));
+        }
+
+        [Fact]
+        public void The_game_without_a_saved_player_goes_back_to_the_main_page()
+        {
+            var phone = Table();
+            phone.Device.Back();
+            phone.Device.Back();
+            using (var store = System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication())
+                store.DeleteFile("PlayerData.xml");
+            phone.Device.Tap("ContinueButton");
+            Assert.StartsWith("[MainPage]", phone.Screen);
+        }
+
+        [Fact]
         public void Losing_all_cash_ends_the_game_with_its_message_and_sound()
         {
             var phone = new TestPhone();

@@ -73,10 +73,10 @@ namespace RalvoRix.Tests
         [Fact]
         public void Corners_pay_on_their_four_numbers_in_either_column_pair()
         {
-            Assert.Equal(new[] { 80, 80, 80, 80, 0, 0 }, new[] { 1, 2, 4, 5, 3, 7 }.Select(n => Pays("4block", "4.1", n)));
-            Assert.Equal(new[] { 80, 80, 80, 80, 0, 0 }, new[] { 2, 3, 5, 6, 1, 4 }.Select(n => Pays("4block", "4.2", n)));
-            Assert.Equal(new[] { 80, 80, 0 }, new[] { 31, 35, 36 }.Select(n => Pays("4block", "4.21", n)));
-            Assert.Equal(new[] { 80, 80, 0 }, new[] { 32, 36, 34 }.Select(n => Pays("4block", "4.22", n)));
+            Assert.Equal(new[] { 90, 90, 90, 90, 0, 0 }, new[] { 1, 2, 4, 5, 3, 7 }.Select(n => Pays("4block", "4.1", n)));
+            Assert.Equal(new[] { 90, 90, 90, 90, 0, 0 }, new[] { 2, 3, 5, 6, 1, 4 }.Select(n => Pays("4block", "4.2", n)));
+            Assert.Equal(new[] { 90, 90, 0 }, new[] { 31, 35, 36 }.Select(n => Pays("4block", "4.21", n)));
+            Assert.Equal(new[] { 90, 90, 0 }, new[] { 32, 36, 34 }.Select(n => Pays("4block", "4.22", n)));
         }
 
         [Fact]

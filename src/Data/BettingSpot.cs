@@ -179,32 +179,32 @@ namespace RalvoRix.Data
             Spotlist.Add(new Spot("trio", "023", 256.0, 93.0, 11));
 
             //here we go back up and left starting at xcord x=168.0 and y=139.0 going unten
-            Spotlist.Add(new Spot("4block", "4.1",  168.0, 139.0, 7));
+            Spotlist.Add(new Spot("4block", "4.1",  168.0, 139.0, 8));
             // Corners between columns 1 and 2 take the odd names 4.1 to 4.21. Corners between
             // columns 2 and 3 further down take the even names 4.2 to 4.22. All of them lie on row
             // borders.
-            Spotlist.Add(new Spot("4block", "4.3",  168.0, 185.0, 7));
-            Spotlist.Add(new Spot("4block", "4.5",  168.0, 231.0, 7));
-            Spotlist.Add(new Spot("4block", "4.7",  168.0, 277.0, 7));
-            Spotlist.Add(new Spot("4block", "4.9",  168.0, 323.0, 7));
-            Spotlist.Add(new Spot("4block", "4.11", 168.0, 369.0, 7));
-            Spotlist.Add(new Spot("4block", "4.13", 168.0, 415.0, 7));
-            Spotlist.Add(new Spot("4block", "4.15", 168.0, 461.0, 7));
-            Spotlist.Add(new Spot("4block", "4.17", 168.0, 507.0, 7));
-            Spotlist.Add(new Spot("4block", "4.19", 168.0, 553.0, 7));
-            Spotlist.Add(new Spot("4block", "4.21", 168.0, 599.0, 7));
+            Spotlist.Add(new Spot("4block", "4.3",  168.0, 185.0, 8));
+            Spotlist.Add(new Spot("4block", "4.5",  168.0, 231.0, 8));
+            Spotlist.Add(new Spot("4block", "4.7",  168.0, 277.0, 8));
+            Spotlist.Add(new Spot("4block", "4.9",  168.0, 323.0, 8));
+            Spotlist.Add(new Spot("4block", "4.11", 168.0, 369.0, 8));
+            Spotlist.Add(new Spot("4block", "4.13", 168.0, 415.0, 8));
+            Spotlist.Add(new Spot("4block", "4.15", 168.0, 461.0, 8));
+            Spotlist.Add(new Spot("4block", "4.17", 168.0, 507.0, 8));
+            Spotlist.Add(new Spot("4block", "4.19", 168.0, 553.0, 8));
+            Spotlist.Add(new Spot("4block", "4.21", 168.0, 599.0, 8));
             //xstart coord 256.0 y start 139
-            Spotlist.Add(new Spot("4block", "4.2",  256.0, 139.0, 7));
-            Spotlist.Add(new Spot("4block", "4.4",  256.0, 185.0, 7));
-            Spotlist.Add(new Spot("4block", "4.6",  256.0, 231.0, 7));
-            Spotlist.Add(new Spot("4block", "4.8",  256.0, 277.0, 7));
-            Spotlist.Add(new Spot("4block", "4.10", 256.0, 323.0, 7));
-            Spotlist.Add(new Spot("4block", "4.12", 256.0, 369.0, 7));
-            Spotlist.Add(new Spot("4block", "4.14", 256.0, 415.0, 7));
-            Spotlist.Add(new Spot("4block", "4.16", 256.0, 461.0, 7));
-            Spotlist.Add(new Spot("4block", "4.18", 256.0, 507.0, 7));
-            Spotlist.Add(new Spot("4block", "4.20", 256.0, 553.0, 7));
-            Spotlist.Add(new Spot("4block", "4.22", 256.0, 599.0, 7));
+            Spotlist.Add(new Spot("4block", "4.2",  256.0, 139.0, 8));
+            Spotlist.Add(new Spot("4block", "4.4",  256.0, 185.0, 8));
+            Spotlist.Add(new Spot("4block", "4.6",  256.0, 231.0, 8));
+            Spotlist.Add(new Spot("4block", "4.8",  256.0, 277.0, 8));
+            Spotlist.Add(new Spot("4block", "4.10", 256.0, 323.0, 8));
+            Spotlist.Add(new Spot("4block", "4.12", 256.0, 369.0, 8));
+            Spotlist.Add(new Spot("4block", "4.14", 256.0, 415.0, 8));
+            Spotlist.Add(new Spot("4block", "4.16", 256.0, 461.0, 8));
+            Spotlist.Add(new Spot("4block", "4.18", 256.0, 507.0, 8));
+            Spotlist.Add(new Spot("4block", "4.20", 256.0, 553.0, 8));
+            Spotlist.Add(new Spot("4block", "4.22", 256.0, 599.0, 8));
 
             //here the horizontal 2blocks are calculated starting blockname 1x coord x168 y116 go unten++ 
             Spotlist.Add(new Spot("2blockH", "1",  168.0, 116.0, 17));

@@ -177,14 +177,14 @@ namespace RalvoRix.Data
 
                 deltaCoinsEvent = -currentWin;
             }
-            else if (!App.GameActions.Contains("Random-11") && currentWin > 200 || (playerData.Cash > 10000 && currentWin > 0  ))
+            else if (!App.GameActions.Contains("Random-11") && (currentWin > 200 || (playerData.Cash > 10000 && currentWin > 0  )))
             {
                 App.GameActions.Add("Random-11");
                 deltaCoinsEvent = - (currentWin * 3);
 
-                // With D = -3·currentWin and C = cash, D - C < C/2 holds whenever cash is
-                // positive, so the loss is usually cash / 3 (integer division).
-                if ((deltaCoinsEvent - playerData.Cash) < (playerData.Cash / 2))
+                // The loss is three times the win, or cash / 3 (integer division) when three
+                // times the win would leave less than half the cash.
+                if ((playerData.Cash + deltaCoinsEvent) < (playerData.Cash / 2))
                 {
                     deltaCoinsEvent = -(playerData.Cash / 3);
                 }

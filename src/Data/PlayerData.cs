@@ -25,7 +25,8 @@ namespace RalvoRix.Data
         /// </summary>
         [XmlIgnore]
         public List<CoinSpots> CoinSpots;
-        private int _restarts;
+        [XmlElement("Restarts")]
+        public int _restarts;
         public int PlayedSinceRestart;
         public int Played;
         public int Won;
@@ -45,9 +46,10 @@ namespace RalvoRix.Data
         }
 
         /// <summary>
-        /// Each time Restarts is set, PlayedSinceRestart goes back to zero. The private counter is
-        /// stored only through this property.
+        /// Each time Restarts is set, PlayedSinceRestart goes back to zero. The counter is stored
+        /// through its field, so that reading the XML keeps PlayedSinceRestart.
         /// </summary>
+        [XmlIgnore]
         public int Restarts{
             get { return _restarts; }
             set { _restarts = value; PlayedSinceRestart = 0; }
@@ -145,7 +147,7 @@ namespace RalvoRix.Data
                 {
                     using (IsolatedStorageFileStream isoFileStram = isoStore.OpenFile("Settings.xml", System.IO.FileMode.OpenOrCreate))
                     {
-                        var serializer = new XmlSerializer(typeof(List<PlayerData>));
+                        var serializer = new XmlSerializer(typeof(string[]));
                         using (XmlWriter writer = XmlWriter.Create(isoFileStram, writeSettings))
                         {
                             serializer.Serialize(writer, settings);
@@ -188,8 +190,8 @@ namespace RalvoRix.Data
 
             try
             {
-                var isoStore = IsolatedStorageFile.GetUserStoreForApplication();
-                isAvailable = isoStore.FileExists(fileName);
+                using (var isoStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    isAvailable = isoStore.FileExists(fileName);
 
             }
             catch (System.IO.IsolatedStorage.IsolatedStorageException isoEx) { isoEx.ToString(); }
@@ -206,8 +208,8 @@ namespace RalvoRix.Data
            
             try
             {
-                var isoStore = IsolatedStorageFile.GetUserStoreForApplication();
-                isoStore.DeleteFile(fileName);
+                using (var isoStore = IsolatedStorageFile.GetUserStoreForApplication())
+                    isoStore.DeleteFile(fileName);
             }
             catch (System.IO.IsolatedStorage.IsolatedStorageException isoEx) { isoEx.ToString(); }
             catch (Exception ex) { ex.ToString(); }
