@@ -173,8 +173,8 @@ namespace RalvoRix
                     // Make coin.
                     var bordercolor = ((ListBoxItem)CoinSelectionListBox.SelectedItem).BorderBrush as GradientBrush;
                     var coinElipse = _uiHelper.MakeCoinEllipse(40, 40, randomTop, randomLeft, bordercolor);
-                    var coinClassList = new CoinSpots(closestSpotByMouse, coinElipse, coinValue);
-                    _coinSpotList.Add(coinClassList);
+                    var coinSpot = new CoinSpots(closestSpotByMouse, coinElipse, coinValue);
+                    _coinSpotList.Add(coinSpot);
 
                     FieldCanvas.Children.Add(coinElipse);
 
@@ -431,15 +431,15 @@ namespace RalvoRix
 			double wheelRotate = _calcHelper.getRotate(randomPickedNumber);
 			// Zero-length animations turn the wheel straight to the drawn number's angle about its
 			// centre before the qTurn state runs.
-			var doubleAnimation1 = new DoubleAnimation { To = wheelRotate, Duration = TimeSpan.FromMilliseconds(0) };
-			var doubleAnimation2 = new PointAnimation { To = new Point(0.5, 0.5), Duration = TimeSpan.FromMilliseconds(0) };
+			var doubleAnimation = new DoubleAnimation { To = wheelRotate, Duration = TimeSpan.FromMilliseconds(0) };
+			var pointAnimation = new PointAnimation { To = new Point(0.5, 0.5), Duration = TimeSpan.FromMilliseconds(0) };
 			var storyboard = new Storyboard();
-			Storyboard.SetTarget(doubleAnimation1, subgrid1);
-			Storyboard.SetTarget(doubleAnimation2, subgrid1);
-			Storyboard.SetTargetProperty(doubleAnimation1,new PropertyPath("(UIElement.RenderTransform).(CompositeTransform.Rotation)"));
-			Storyboard.SetTargetProperty(doubleAnimation2, new PropertyPath("(UIElement.RenderTransformOrigin)"));
-			storyboard.Children.Add(doubleAnimation1);
-			storyboard.Children.Add(doubleAnimation2);
+			Storyboard.SetTarget(doubleAnimation, subgrid1);
+			Storyboard.SetTarget(pointAnimation, subgrid1);
+			Storyboard.SetTargetProperty(doubleAnimation,new PropertyPath("(UIElement.RenderTransform).(CompositeTransform.Rotation)"));
+			Storyboard.SetTargetProperty(pointAnimation, new PropertyPath("(UIElement.RenderTransformOrigin)"));
+			storyboard.Children.Add(doubleAnimation);
+			storyboard.Children.Add(pointAnimation);
 
 			// Write to windows resources so we can remove it later. (To preven error CS1619)
 			if (Resources.Contains("QPreTurnEffect"))

@@ -19,10 +19,10 @@ namespace RalvoRix.Data {
 		/// Entries are built with this private constructor, so they get no Wheelfields list of
 		/// their own and building the wheel does not recurse.
 		/// </summary>
-		private WheelField(int number, string color, int randomCompling) {
+		private WheelField(int number, string color, int randomNr) {
 			_number = number;
 			_color = color;
-			_randomNr = randomCompling;
+			_randomNr = randomNr;
 		}
 
 		private List<WheelField> CreateWheelFields() {
