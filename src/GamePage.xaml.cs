@@ -154,8 +154,7 @@ namespace RalvoRix
                     foreach (var a in spotList.Spotlist)
                         a.CalcDifference(mousePosition.X, mousePosition.Y);
 
-                    var closestSpotByMouse = spotList.Spotlist[0];
-                    closestSpotByMouse = _calcHelper.FindClosest(spotList.Spotlist);
+                    var closestSpotByMouse = _calcHelper.FindClosest(spotList.Spotlist);
                     // A tap more than 100 units from every spot falls back to the first spot in
                     // the list, so a coin is always placed.
                     if (closestSpotByMouse.Difference > 100) // to far away

@@ -396,7 +396,6 @@ namespace RalvoRix
         private void Toggle_Checked(object sender, RoutedEventArgs e)
         {
             var toggle = sender as ToggleSwitch;
-            string toggleName = toggle.Name.ToString();
 
             // The content doubles as the stored value, so it must stay exactly "Yes" or "No".
             toggle.Content = "Yes";
@@ -406,7 +405,6 @@ namespace RalvoRix
         private void Toggle_Unchecked(object sender, RoutedEventArgs e)
         {
             var toggle = sender as ToggleSwitch;
-            string toggleName = toggle.Name.ToString();
 
             toggle.Content = "No";
         }

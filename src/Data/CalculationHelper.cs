@@ -55,7 +55,7 @@ namespace RalvoRix.Data
 
             // The coordinates are rounded to whole pixels on a circle of radius 116 around the
             // origin.
-            return new TranslateTransform() { X = ((double)Convert.ToInt32(x)), Y = ((double)Convert.ToInt32(y)) };
+            return new TranslateTransform() { X = Convert.ToInt32(x), Y = Convert.ToInt32(y) };
         }
 
         public double getRotate(double randomPicked)
